@@ -33,11 +33,11 @@ public class BeltGearManager : MonoBehaviour
         outValue = (Random.value > 0.5f);
         if (outValue)
         {
-            arrow.sprite = arrowLeft;
+            arrow.sprite = arrowRight;
         }
         else
         {
-            arrow.sprite = arrowRight;
+            arrow.sprite = arrowLeft;
         }
         // Upper bound is exclusive, so only gears 2, 3 or 4 are ever picked, matching the children
         // Gear2 to Gear4.
