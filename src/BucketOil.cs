@@ -61,8 +61,8 @@ public class BucketOil : MonoBehaviour
     {
         Cursor.SetCursor(null, Vector2.zero, CursorMode.Auto);
         inHand = false;
-        // Undoes inactivate(2): every module except the two piston modules becomes active again,
-        // and the other buckets are re-enabled.
+        // Undoes inactivate(2): the bucket stations go off, every other module becomes active
+        // again, and the other buckets are re-enabled.
         FindObjectOfType<LevelManager>().activateElements(2);
         GetComponent<AudioSource>().clip = water2;
         GetComponent<AudioSource>().Play();

@@ -171,8 +171,8 @@ public class LevelManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// Exact mirror of inactivate: modules it kept on go off and everything else comes back on,
-    /// including the other two buckets.
+    /// Undoes inactivate: the four bucket stations go off, as at the start, and every other module
+    /// comes back on, with the other two buckets.
     /// </summary>
     public void activateElements(int val)
     {
@@ -182,7 +182,7 @@ public class LevelManager : MonoBehaviour
             switch (val)
             {
                 case 0:
-                    if (m.name == "CoalModule" || m.name == "SteamFurnaceModule" || m.name == "SteamPistonModule")
+                    if (m.name == "CoalModule" || m.name == "PistonModule" || m.name == "SteamFurnaceModule" || m.name == "SteamPistonModule")
                     {
                         m.active = false;
                     }
@@ -192,7 +192,7 @@ public class LevelManager : MonoBehaviour
                     }
                     break;
                 case 1:
-                    if (m.name == "SteamFurnaceModule" || m.name == "SteamPistonModule")
+                    if (m.name == "CoalModule" || m.name == "PistonModule" || m.name == "SteamFurnaceModule" || m.name == "SteamPistonModule")
                     {
                         m.active = false;
                     }
@@ -202,7 +202,7 @@ public class LevelManager : MonoBehaviour
                     }
                     break;
                 case 2:
-                    if (m.name == "PistonModule" || m.name == "SteamPistonModule")
+                    if (m.name == "CoalModule" || m.name == "PistonModule" || m.name == "SteamFurnaceModule" || m.name == "SteamPistonModule")
                     {
                         m.active = false;
                     }

@@ -12,7 +12,7 @@ internal static class Game
 {
     /// <summary>
     /// Loads the game anew with time running, then plays that many levels out and presses Next after
-    /// each; the levels after the first are cut to 10 seconds, short of any bar.
+    /// each; the levels after the first are cut to 20 seconds, short of any bar.
     /// </summary>
     public static LevelManager start(int levels)
     {
@@ -21,8 +21,8 @@ internal static class Game
         LevelManager levelManager = Object.FindObjectOfType<LevelManager>();
         for (int i = 0; i < levels; i++)
         {
-            Program.run(i == 0 ? "wait 40.05" : "wait 10.05");
-            levelManager.levelTime = 10;
+            Program.run(i == 0 ? "wait 40.05" : "wait 20.05");
+            levelManager.levelTime = 20;
             Program.run("button Next");
         }
         return levelManager;

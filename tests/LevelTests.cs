@@ -27,7 +27,7 @@ public class LevelTests
     {
         LevelManager levelManager = Game.start(9);
         Assert.NotNull(Program.find("SteamPistonModule"));
-        Program.run("wait 10.05");
+        Program.run("wait 20.05");
         Assert.True(levelManager.winScreen.gameObject.activeInHierarchy);
         Assert.False(levelManager.nextLevelScreen.gameObject.activeInHierarchy);
     }
