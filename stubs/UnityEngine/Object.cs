@@ -186,10 +186,6 @@ namespace UnityEngine
             get { return parentTransform; }
             set
             {
-                if (parentTransform != null)
-                {
-                    parentTransform.children.Remove(this);
-                }
                 parentTransform = value;
                 value.children.Add(this);
             }
