@@ -23,11 +23,7 @@ public class PuzzleTests
     {
         LevelManager levelManager = Game.start(1);
         Program.run("wait 5");
-        string handle = greenHandle();
-        bool arrowRight = Game.sprite("BeltGearModule/Arrow") == "arrow right";
-        // Gear 2 turns against the shown arrow, gears 3 and 4 with it.
-        bool turnsRight = handle.EndsWith("2") ? !arrowRight : arrowRight;
-        Program.run("click " + handle + (turnsRight ? "/Right" : "/Left"));
+        Program.run("click " + arrow(true));
         Program.run("wait 0.05");
         Assert.True(Game.bar("BeltGearModule") > 24.9f);
         Assert.Equal(0, levelManager.numberFaults);
@@ -132,9 +128,7 @@ public class PuzzleTests
         Program.run("click " + (handle.EndsWith("2") ? grey[1] : grey[0]));
         Assert.Equal(0, levelManager.numberFaults);
 
-        bool arrowRight = Game.sprite("BeltGearModule/Arrow") == "arrow right";
-        bool turnsRight = handle.EndsWith("2") ? !arrowRight : arrowRight;
-        string[] wrong = { Game.lever(1, false), handle + (turnsRight ? "/Left" : "/Right"), pattern(false), valve(false) };
+        string[] wrong = { Game.lever(1, false), arrow(false), pattern(false), valve(false) };
         string[] stations = { "LeverModule", "BeltGearModule", "Distributor", "ValveModule" };
         for (int i = 0; i < wrong.Length; i++)
         {
@@ -177,6 +171,18 @@ public class PuzzleTests
             }
         }
         return null;
+    }
+
+    /// <summary>
+    /// The arrow of the way the green gear turns, or the other one: gear 2 turns against the shown
+    /// arrow, gears 3 and 4 with it.
+    /// </summary>
+    private static string arrow(bool right)
+    {
+        string handle = greenHandle();
+        bool arrowRight = Game.sprite("BeltGearModule/Arrow") == "arrow right";
+        bool turnsRight = handle.EndsWith("2") ? !arrowRight : arrowRight;
+        return handle + (turnsRight == right ? "/Right" : "/Left");
     }
 
     /// <summary>
