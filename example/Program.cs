@@ -177,12 +177,9 @@ public static class Program
             line += ", " + image.sprite.name;
         }
         Animator animator = t.GetComponent<Animator>();
-        if (animator != null && animator.state != null)
-        {
-            line += ", " + animator.state;
-        }
         if (animator != null)
         {
+            line += animator.state != null ? ", " + animator.state : "";
             foreach (string name in animator.bools.Keys)
             {
                 line += animator.bools[name] ? ", " + name : "";
